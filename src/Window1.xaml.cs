@@ -194,9 +194,10 @@ namespace Lola {
 
       newWindow.ShowDialog();
 
+      // With nothing picked no move is made, and the round goes on.
+      if (newWindow.piBox.SelectedItem == null)
+        return;
       double chosenPi;
-      // Throws if the dialog closes with nothing selected, because SelectedItem is then null and
-      // cannot be unboxed.
       chosenPi = (double) newWindow.piBox.SelectedItem;
       players[0].NextMove = new string[] {"call", chosenPi.ToString()};
       // The computer picks its move only after the human commits, using the posterior from the
