@@ -164,8 +164,7 @@ namespace Lola {
           executeDraw();
         }
         else {
-          Player winner;
-          winner = differential > 0 ? players[0] : players[1];
+          Player winner = differential > 0 ? players[0] : players[1];
           executeWin(winner);
         }
       }
@@ -197,8 +196,7 @@ namespace Lola {
       // With nothing picked no move is made, and the round goes on.
       if (newWindow.piBox.SelectedItem == null)
         return;
-      double chosenPi;
-      chosenPi = (double) newWindow.piBox.SelectedItem;
+      double chosenPi = (double) newWindow.piBox.SelectedItem;
       players[0].NextMove = new string[] {"call", chosenPi.ToString()};
       // The computer picks its move only after the human commits, using the posterior from the
       // tosses so far.
